@@ -96,9 +96,8 @@ public class enemyMove : MonoBehaviour
                 Instantiate(hitObj, transform.position, Quaternion.identity);
             }
             int groundDec = PlayerPrefs.GetInt("propEarthLv");
-            // The earth level is added back, so higher propEarthLv makes this hit weaker; with
-            // bulletD 3 and level 5, life goes up by 2.
-            enemyLifeLv = enemyLifeLv - bulletD + groundDec;
+            // The earth level adds to the damage: with bulletD 3 and level 5, the hit removes 8.
+            enemyLifeLv = enemyLifeLv - (bulletD + groundDec);
             enemyLifeCheck("none", enemyLifeLv);
         }
         else if (collision.gameObject.tag == "wind" && fallState == 0)

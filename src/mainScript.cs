@@ -153,7 +153,7 @@ public class mainScript : MonoBehaviour {
 		}
 		Instantiate(enemyObjLv[1]);
 		yield return new WaitForSeconds(Delay2);
-		if(creatState && nowStage>11 && nowStage<50) StartCoroutine(_creatEnemyLv2());
+		if(creatState && nowStage>10 && nowStage<50) StartCoroutine(_creatEnemyLv2());
 	}
 	//c_monsterLevel 4
 	IEnumerator _creatEnemyLv3(){

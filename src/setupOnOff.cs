@@ -13,8 +13,8 @@ public class setupOnOff : MonoBehaviour {
 	public TextMesh totalObj;
 	
 	/// <summary>
-	/// Static flags shared across scenes; 1 means on, 0 means off. They are only changed by button
-	/// presses here, not loaded from prefs in Start.
+	/// Static flags shared across scenes; 1 means on, 0 means off. The setup object loads them from
+	/// prefs in Start, and button presses here change them.
 	/// </summary>
 	public static int onBg=1;
 	public static int onEffect=1;
@@ -53,33 +53,39 @@ public class setupOnOff : MonoBehaviour {
 			//-- 사운드 셋업
 			if(PlayerPrefs.GetInt("music")==1)
 			{
+				onBg = 1;
 				musicOn.GetComponent<MeshRenderer>().enabled = true;
 				musicOff.GetComponent<MeshRenderer>().enabled = false;
 			}
 			else
 			{
+				onBg = 0;
 				musicOn.GetComponent<MeshRenderer>().enabled = false;
 				musicOff.GetComponent<MeshRenderer>().enabled = true;
 			}
 			//-- 이펙트 셋업
 			if(PlayerPrefs.GetInt("effect")==1)
 			{
+				onEffect = 1;
 				effectOn.GetComponent<MeshRenderer>().enabled = true;
 				effectOff.GetComponent<MeshRenderer>().enabled = false;
 			}
 			else
 			{
+				onEffect = 0;
 				effectOn.GetComponent<MeshRenderer>().enabled = false;
 				effectOff.GetComponent<MeshRenderer>().enabled = true;
 			}
 			//-- 진동 셋업
 			if(PlayerPrefs.GetInt("vibra")==1)
 			{
+				onVibra = 1;
 				vibraOn.GetComponent<MeshRenderer>().enabled = true;
 				vibraOff.GetComponent<MeshRenderer>().enabled = false;
 			}
 			else
 			{
+				onVibra = 0;
 				vibraOn.GetComponent<MeshRenderer>().enabled = false;
 				vibraOff.GetComponent<MeshRenderer>().enabled = true;
 			}

@@ -92,8 +92,8 @@ public class start2 : MonoBehaviour {
 		//--배경음악이 On 이면 사운드 작동
 		if(setupOnOff.onBg==1)
 		{
-            // Only the static flag is checked, so music plays unless it was switched off during
-            // this run.
+            // The static flag holds the saved choice, which setupOnOff's setup object restores
+            // before this Start runs.
             gameObject.audio.Play();
 		}
 	}
@@ -154,8 +154,8 @@ public class start2 : MonoBehaviour {
 			
 				if(_CostName=="propCostFire")
 				{
-					// The check allows a level of 70 to rise to 71. Money may reach exactly 0.
-					if(lvFire<=70 && (playerMoney-costNow)>=0) // 불꽃 70 최대 레벨 하드코딩
+					// Money may reach exactly 0.
+					if(lvFire<70 && (playerMoney-costNow)>=0) // 불꽃 70 최대 레벨 하드코딩
 					{
 					lvFire++;
 					LvFireTxt.text = lvFire.ToString();
@@ -169,7 +169,7 @@ public class start2 : MonoBehaviour {
 				}
 				if(_CostName=="propCostIce")
 				{
-					if(lvIce<=70 && (playerMoney-costNow)>=0)
+					if(lvIce<70 && (playerMoney-costNow)>=0)
 					{
 					lvIce++;
 					LvIceTxt.text = lvIce.ToString();
@@ -181,7 +181,7 @@ public class start2 : MonoBehaviour {
 				}
 				if(_CostName=="propCostEarth")
 				{
-					if(lvGround<=70 && (playerMoney-costNow)>=0)
+					if(lvGround<70 && (playerMoney-costNow)>=0)
 					{
 					lvGround++;
 					LvGroundTxt.text = lvGround.ToString();
@@ -193,7 +193,7 @@ public class start2 : MonoBehaviour {
 				}
 				if(_CostName=="propCostWinde")
 				{
-					if(lvWind<=70 && (playerMoney-costNow)>=0)
+					if(lvWind<70 && (playerMoney-costNow)>=0)
 					{
 					lvWind++;
 					LvWindTxt.text = lvWind.ToString();
