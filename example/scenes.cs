@@ -152,10 +152,12 @@ public static class scenes {
 		bar2.circleObj2 = obj("circle2", 12, 20, 25);
 		bar2.circleObj2.AddComponent<MeshRenderer>();
 
-		// The cannon: the base turns, the barrel tilts and slides, the aim marker sits in front.
+		// The cannon lies with its up along -z, as the model does: the base turns, the barrel above
+		// it tilts and slides, the aim marker moves out in front along the base's up.
 		GameObject canonBase = obj("canon_base", 0, -1, 0);
 		canonBase.transform.rotation = Quaternion.Euler(-90, 0, 0);
 		GameObject cyl = child("canon_Cyl", canonBase);
+		cyl.transform.localPosition = new Vector3(0, 0, 2);
 		GameObject cb = child("canon_CB", cyl);
 		cb.transform.localPosition = new Vector3(0, 0, 0.2f);
 		GameObject aim = child("canon_targDisO", canonBase);
@@ -183,6 +185,7 @@ public static class scenes {
 		bulletMove shellMove = shell.AddComponent<bulletMove>();
 		shellMove.expRangeObj = expRange; shellMove.targetDis = aimMarker.transform;
 		GameObject grip = obj("canon_collider", 0, 0, 1);
+		grip.transform.rotation = Quaternion.Euler(-90, 0, 0);
 		grip.AddComponent<BoxCollider>().size = new Vector3(4, 2, 3);
 		canon_control dragCanon = grip.AddComponent<canon_control>();
 		dragCanon.canonCB = cb.transform; dragCanon.canonBase = canonBase.transform; dragCanon.canonCyl = cyl.transform;

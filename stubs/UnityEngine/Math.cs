@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00})", x, y); }
 	}
 
 	public struct Vector3
@@ -156,7 +155,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static Color white { get { return new Color(1, 1, 1, 1); } }
 	}
 
 	public struct Ray
@@ -165,10 +163,7 @@ namespace UnityEngine
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 	}
 
-	public struct Rect
-	{
-		public float x, y, width, height;
-	}
+	public struct Rect { }
 
 	public static class Random
 	{

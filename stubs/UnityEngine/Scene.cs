@@ -212,7 +212,10 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in Behaviours(g))
 				{
 					if (!Live(g) || !g.activeInHierarchy || mb.gameObject != g || !g.components.Contains(mb)) continue;
+					// Start comes once, before the first FixedUpdate and Update; an object made later in
+					// the frame starts in the next.
 					if (message == "Start") { if (mb.started) continue; mb.started = true; }
+					else if (!mb.started && (message == "Update" || message == "FixedUpdate")) continue;
 					Send(mb, message, null);
 				}
 		}
