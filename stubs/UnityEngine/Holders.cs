@@ -75,15 +75,13 @@ namespace UnityEngine
 	{
 		public WrapMode wrapMode;
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		string playing;
 
 		public AnimationState this[string name]
 		{
 			get { AnimationState s; if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState(); return s; }
 		}
 
-		public bool Play(string name) { playing = name; return true; }
-		public bool IsPlaying(string name) { return playing == name; }
+		public bool Play(string name) { return true; }
 
 		internal override void Cloned()
 		{
