@@ -84,13 +84,13 @@ namespace UnityEngine
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject g in Scene.objects)
-				if (g.name == name && Scene.Live(g) && g.activeInHierarchy) return g;
+				if (g.name == name && Scene.Active(g)) return g;
 			return null;
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
-			return Scene.objects.FindAll(g => g.tag == tag && Scene.Live(g) && g.activeInHierarchy).ToArray();
+			return Scene.objects.FindAll(g => g.tag == tag && Scene.Active(g)).ToArray();
 		}
 
 		/// <summary>Calls the method on every script of this object, as a button would.</summary>

@@ -84,7 +84,7 @@ namespace UnityEngine
 		{
 			List<Collider> list = new List<Collider>();
 			foreach (GameObject g in Scene.objects)
-				if (Scene.Live(g) && g.activeInHierarchy)
+				if (Scene.Active(g))
 					foreach (Component c in g.components) if (c is Collider) list.Add((Collider)c);
 			return list;
 		}
@@ -133,7 +133,7 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject g in Scene.objects)
-					if (Scene.Live(g) && g.activeInHierarchy && g.GetComponent<Camera>() != null) return g.GetComponent<Camera>();
+					if (Scene.Active(g) && g.GetComponent<Camera>() != null) return g.GetComponent<Camera>();
 				return null;
 			}
 		}

@@ -61,7 +61,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in Scene.objects)
 			{
-				if (!Scene.Live(g) || !g.activeInHierarchy) continue;
+				if (!Scene.Active(g)) continue;
 				TextMesh t = g.GetComponent<TextMesh>();
 				Scene.Write("show", g.name + " " + g.transform.position + (t != null ? " \"" + t.text.Replace("\n", " ") + "\"" : ""));
 			}

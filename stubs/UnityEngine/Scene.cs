@@ -21,7 +21,7 @@ namespace UnityEngine
 		internal static bool building, quit;
 		internal static int pendingLevel = -1, loadedLevel;
 		internal static TextWriter log = Console.Out;
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal static void Write(string who, string text)
 		{
@@ -29,6 +29,12 @@ namespace UnityEngine
 		}
 
 		internal static bool Live(GameObject g) { return !g.destroyed && !g.transform.root.gameObject.prefab; }
+
+		/// <summary>In the scene and active: what Find, the frame, physics and the camera see.</summary>
+		internal static bool Active(GameObject g) { return Live(g) && g.activeInHierarchy; }
+
+		/// <summary>Whether game time t has come, within rounding.</summary>
+		static bool Reached(double t) { return now + 1e-4 >= t; }
 
 		internal static List<GameObject> Tree(GameObject g)
 		{
@@ -44,13 +50,12 @@ namespace UnityEngine
 
 		static MethodInfo Method(Type type, string name)
 		{
-			string key = type.FullName + "." + name;
 			MethodInfo found;
-			if (methods.TryGetValue(key, out found)) return found;
+			if (methods.TryGetValue((type, name), out found)) return found;
 			for (Type t = type; found == null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == name && m.GetParameters().Length <= 1) { found = m; break; }
-			methods[key] = found;
+			methods[(type, name)] = found;
 			return found;
 		}
 
@@ -88,11 +93,14 @@ namespace UnityEngine
 
 		internal static void Wake(GameObject g) { foreach (MonoBehaviour mb in Behaviours(g)) if (!g.destroyed && g.activeInHierarchy) Wake(mb); }
 
-		internal static void Sleep(GameObject g)
+		/// <summary>OnDisable, and the script's coroutines stop.</summary>
+		static void Sleep(MonoBehaviour mb)
 		{
-			foreach (MonoBehaviour mb in Behaviours(g)) if (mb.awoken) Send(mb, "OnDisable", null);
-			coroutines.RemoveAll(c => c.owner.gameObject == g);
+			if (mb.awoken) Send(mb, "OnDisable", null);
+			coroutines.RemoveAll(c => c.owner == mb);
 		}
+
+		internal static void Sleep(GameObject g) { foreach (MonoBehaviour mb in Behaviours(g)) Sleep(mb); }
 
 		// ---- coroutines
 
@@ -110,7 +118,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		static bool Due(Coroutine c) { return c.due >= 0 ? now + 1e-4 >= c.due : frame > c.frame; }
+		static bool Due(Coroutine c) { return c.due >= 0 ? Reached(c.due) : frame > c.frame; }
 
 		// ---- cloning
 
@@ -178,14 +186,13 @@ namespace UnityEngine
 			if (g == null)
 			{
 				Component c = (Component)obj;
-				if (c is MonoBehaviour && c.gameObject.activeInHierarchy && ((MonoBehaviour)c).awoken) Send((MonoBehaviour)c, "OnDisable", null);
+				if (c is MonoBehaviour && c.gameObject.activeInHierarchy) Sleep((MonoBehaviour)c);
 				c.gameObject.components.Remove(c);
-				coroutines.RemoveAll(r => r.owner == c);
 				return;
 			}
 			if (g.destroyed) return;
 			List<GameObject> tree = Tree(g);
-			foreach (GameObject t in tree) if (t.activeInHierarchy && Live(t)) Sleep(t);
+			foreach (GameObject t in tree) if (Active(t)) Sleep(t);
 			foreach (GameObject t in tree) { t.destroyed = true; objects.Remove(t); }
 			g.transform.SetParent(null);
 		}
@@ -201,7 +208,7 @@ namespace UnityEngine
 			building = true;
 			try { builders[level](); }
 			finally { building = false; }
-			foreach (GameObject g in objects.ToArray()) if (Live(g) && g.activeInHierarchy) Wake(g);
+			foreach (GameObject g in objects.ToArray()) if (Active(g)) Wake(g);
 		}
 
 		// ---- the frame
@@ -211,7 +218,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray())
 				foreach (MonoBehaviour mb in Behaviours(g))
 				{
-					if (!Live(g) || !g.activeInHierarchy || mb.gameObject != g || !g.components.Contains(mb)) continue;
+					if (!Active(g) || !g.components.Contains(mb)) continue;
 					// Start comes once, before the first FixedUpdate and Update; an object made later in
 					// the frame starts in the next.
 					if (message == "Start") { if (mb.started) continue; mb.started = true; }
@@ -237,7 +244,7 @@ namespace UnityEngine
 				if (!Step(c)) coroutines.Remove(c);
 			}
 			for (int i = 0; i < destroyQueue.Count; i++)
-				if (now + 1e-4 >= destroyQueue[i].Value) { DestroyNow(destroyQueue[i].Key); destroyQueue.RemoveAt(i--); }
+				if (Reached(destroyQueue[i].Value)) { DestroyNow(destroyQueue[i].Key); destroyQueue.RemoveAt(i--); }
 			Input.EndFrame();
 			if (pendingLevel >= 0) Load(pendingLevel);
 		}
