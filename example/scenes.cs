@@ -114,13 +114,12 @@ public static class scenes {
 	}
 
 	// ---- level 2: stage; the camera looks down, so a tap at screen x, y is world x, z
-	static GameObject pickup<T> (string name) where T : MonoBehaviour {
+	static T pickup<T> (string name) where T : MonoBehaviour {
 		GameObject g = Player.Prefab(name);
 		g.AddComponent<MeshRenderer>();
 		g.AddComponent<AudioSource>().clip = new AudioClip();
 		g.AddComponent<SphereCollider>().radius = 1.5f;
-		g.AddComponent<T>();
-		return g;
+		return g.AddComponent<T>();
 	}
 
 	static void stage () {
@@ -195,21 +194,14 @@ public static class scenes {
 		GameObject msg = Player.Prefab("getMsg");
 		msg.AddComponent<MeshRenderer>();
 		msg.AddComponent<getItem>().getTex = tex(3);
-		GameObject goldDrop = pickup<gold>("gold");
-		goldDrop.GetComponent<gold>().state = false;
-		goldDrop.GetComponent<gold>().goldParticle = effect("goldParticle", 1);
-		GameObject lifeDrop = pickup<life>("life");
-		lifeDrop.GetComponent<life>().state = false;
-		lifeDrop.GetComponent<life>().lifeParticle = effect("lifeParticle", 1);
-		lifeDrop.GetComponent<life>().msgObj = msg;
-		GameObject weaponDrop = pickup<weapon>("weapon");
-		weaponDrop.GetComponent<weapon>().state = false;
-		weaponDrop.GetComponent<weapon>().weaponParticle = effect("weaponParticle", 1);
-		weaponDrop.GetComponent<weapon>().msgObj = msg;
-		GameObject itemDrop = pickup<item>("item");
-		itemDrop.GetComponent<item>().state = false;
-		itemDrop.GetComponent<item>().itemParticle = effect("itemParticle", 1);
-		itemDrop.GetComponent<item>().msgObj = msg;
+		gold goldDrop = pickup<gold>("gold");
+		goldDrop.state = false; goldDrop.goldParticle = effect("goldParticle", 1);
+		life lifeDrop = pickup<life>("life");
+		lifeDrop.state = false; lifeDrop.lifeParticle = effect("lifeParticle", 1); lifeDrop.msgObj = msg;
+		weapon weaponDrop = pickup<weapon>("weapon");
+		weaponDrop.state = false; weaponDrop.weaponParticle = effect("weaponParticle", 1); weaponDrop.msgObj = msg;
+		item itemDrop = pickup<item>("item");
+		itemDrop.state = false; itemDrop.itemParticle = effect("itemParticle", 1); itemDrop.msgObj = msg;
 
 		GameObject soulObj = Player.Prefab("soul");
 		soulObj.AddComponent<AudioSource>().clip = new AudioClip();
@@ -238,7 +230,7 @@ public static class scenes {
 			move.enemyAni = child("enemyAni", enemy);
 			move.enemyAni.AddComponent<MeshRenderer>();
 			move.enemyAni.AddComponent<Animation>()["walk"].speed = 1;
-			move.shadowObj = shadow; move.gold = goldDrop; move.life = lifeDrop; move.weapon = weaponDrop; move.item = itemDrop;
+			move.shadowObj = shadow; move.gold = goldDrop.gameObject; move.life = lifeDrop.gameObject; move.weapon = weaponDrop.gameObject; move.item = itemDrop.gameObject;
 			move.impactEffectSmall = impactSmall; move.soulObj = soulObj; move.groundEffect = earth;
 			move.windEffect = wind; move.hitObj = hit;
 			main.enemyObjLv[i] = enemy;
@@ -256,7 +248,8 @@ public static class scenes {
 			def.AddComponent<MeshRenderer>();
 			itemImage power = def.AddComponent<itemImage>();
 			power.itemTextureNum = i; power.expObj = expRange; power.bullet = bullet;
-			power.itemGold = goldDrop; power.itemlife = lifeDrop; power.itemWeapon = weaponDrop; power.itemItem = itemDrop;
+			power.itemGold = goldDrop.gameObject; power.itemlife = lifeDrop.gameObject;
+			power.itemWeapon = weaponDrop.gameObject; power.itemItem = itemDrop.gameObject;
 			power.magnetic = new Texture(); power.speedup = new Texture(); power.expand = new Texture();
 		}
 
