@@ -4,11 +4,6 @@ using Xunit;
 
 // Stage jobs 17 to 23: power-ups, souls and gauge, clear, score and level, stageInfo, scenery, spawners.
 public class flowTests {
-	static string[] save (int stage, params string[] more) {
-		var l = new List<string> { "Stage=" + stage, "attPower=4", "slotA=1", "playerMoney=100" };
-		l.AddRange(more);
-		return l.ToArray();
-	}
 	static GameObject[] enemies () { return GameObject.FindGameObjectsWithTag("enemy"); }
 	static void kill (GameObject e) { e.GetComponent<enemyMove>().allDie(); }
 	static void killAll () { foreach (GameObject e in enemies()) kill(e); }
@@ -34,7 +29,7 @@ public class flowTests {
 	// the counter; after 20 s expand and magnet revert, after 25 s speed-up, and the icons hide.
 	[Fact]
 	public void power_ups_boost_then_revert () {
-		play.load(2, save(1));
+		play.load(2, play.stageSaves());
 		float t0 = Time.time;
 		for (int i = 1; i <= 3; i++) play.get<itemImage>("itemDef" + i).thisMov(i);
 		Assert.Equal(new float[] { 45, 5.4f, 1 }, shot());
@@ -61,7 +56,7 @@ public class flowTests {
 	// A kill's soul flies to the cannon and the bar grows 1/15; the kills at clear stop at 16 of 15.
 	[Fact]
 	public void souls_fly_in_and_fill_the_gauge_to_goal_plus_one () {
-		play.load(2, save(1));
+		play.load(2, play.stageSaves());
 		Player.Seconds(2);
 		kill(enemies()[0]);
 		Player.Seconds(1.3f);
@@ -81,7 +76,7 @@ public class flowTests {
 	// screen stop, then the saves and the lobby.
 	[Fact]
 	public void clear_stops_kills_all_saves_and_goes_to_lobby () {
-		play.load(2, save(1, "rankScore=100", "allDieMon=10"));
+		play.load(2, play.stageSaves("rankScore=100", "allDieMon=10"));
 		Player.Seconds(3);
 		for (int i = 0; i < 16; i++) gauge.enemyNum();
 		Player.Seconds(3.5f);
@@ -100,7 +95,7 @@ public class flowTests {
 	// raises one level, then the bar is 6 * 360 + 3 * 5.
 	[Fact]
 	public void kills_score_and_level_up_once_past_the_bar () {
-		play.load(2, save(3, "exp=1081", "levelVal=2", "playerLevel=3"));
+		play.load(2, play.stageSaves("Stage=3", "exp=1081", "levelVal=2", "playerLevel=3"));
 		Player.Seconds(4.1f);
 		GameObject[] e = enemies();
 		kill(e[0]);
@@ -118,7 +113,7 @@ public class flowTests {
 	// One step a frame in, 2 s held, out; no fade while enemies spawn; fadeOut fades in 0.2 s later.
 	[Fact]
 	public void stage_bar_slides_in_waits_out_and_cover_fades () {
-		play.load(2, save(1));
+		play.load(2, play.stageSaves());
 		Assert.Equal("Stage 1", play.text("stageText"));
 		Assert.Equal(-41, x("stageBar"));
 		Player.Frames(41);
@@ -141,7 +136,7 @@ public class flowTests {
 	// pulses and goes after 1 s; playAudio sounds only with effects on.
 	[Fact]
 	public void effects_move_pulse_sound_and_go () {
-		play.load(2, save(1));
+		play.load(2, play.stageSaves());
 		setupOnOff.onEffect = 0;
 		play.tap(20, -5);
 		Player.Frames(59);
@@ -171,7 +166,7 @@ public class flowTests {
 	public void ground_and_tree_textures_by_stage_and_roll () {
 		string got = "";
 		foreach (int s in new[] { 19, 20, 39, 40, 0 }) {
-			play.load(s > 0 ? 2 : 1, save(s));
+			play.load(s > 0 ? 2 : 1, play.stageSaves("Stage=" + s));
 			var seen = new SortedSet<int>();
 			for (int seed = 0; seed < 40; seed++) {
 				Random.seed = seed;
@@ -190,7 +185,7 @@ public class flowTests {
 	public void gauge_goal_by_stage () {
 		string got = "";
 		foreach (int s in new[] { 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 15, 16, 20, 21 }) {
-			play.load(2, save(s));
+			play.load(2, play.stageSaves("Stage=" + s));
 			gauge.enemyNum();
 			Player.Seconds(0.5f);
 			got += s + ":" + System.Math.Round(1 / bar()) + " ";
@@ -204,7 +199,7 @@ public class flowTests {
 	public void spawner_delays_by_stage_and_level3_repeats_on_11 () {
 		string got = "";
 		foreach (int s in new[] { 3, 4, 8, 10, 11, 20, 21, 30, 31, 40, 41, 50, 51, 60, 61, 70, 71, 80, 90 }) {
-			play.load(2, save(s));
+			play.load(2, play.stageSaves("Stage=" + s));
 			var t = new SortedDictionary<string, List<int>>();
 			var seen = new HashSet<GameObject>();
 			for (int f = 0; f < 1450; f++, Player.Frames(1))

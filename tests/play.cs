@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -17,6 +18,11 @@ static class play {
 		scenes.register();
 		Player.Load(level);
 		Player.Frames(1);
+	}
+
+	/// <summary>A returning player's saves for the stage (stage 1, attack 4, slot 1, 100 gold), then more.</summary>
+	public static string[] stageSaves (params string[] more) {
+		return new[] { "Stage=1", "attPower=4", "slotA=1", "playerMoney=100" }.Concat(more).ToArray();
 	}
 
 	public static GameObject find (string name) { return GameObject.Find(name); }

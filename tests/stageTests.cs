@@ -4,7 +4,7 @@ using Xunit;
 
 public class stageTests {
 	static void stage (params string[] s) {
-		play.load(2, new[] { "Stage=1", "attPower=4", "slotA=1", "playerMoney=100" }.Concat(s).ToArray());
+		play.load(2, play.stageSaves(s));
 	}
 	static enemyMove last () {
 		GameObject[] a = GameObject.FindGameObjectsWithTag("enemy");
