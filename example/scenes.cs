@@ -180,15 +180,14 @@ public static class scenes {
 
 		GameObject aimMarker = Player.Prefab("aim_targDis");
 		aimMarker.AddComponent<targetDis>();
-		GameObject shell = Player.Prefab("shell");
-		bulletMove shellMove = shell.AddComponent<bulletMove>();
-		shellMove.expRangeObj = expRange; shellMove.targetDis = aimMarker.transform;
-		GameObject grip = obj("canon_collider", 0, 0, 1);
-		grip.transform.rotation = Quaternion.Euler(-90, 0, 0);
-		grip.AddComponent<BoxCollider>().size = new Vector3(4, 2, 3);
-		canon_control dragCanon = grip.AddComponent<canon_control>();
+		// The drag cannon sits on the base with the drag collider, so its shell leaves the way the base
+		// turns; its aim point is its own, as the tap cannon moves canon_targDisO after a shot.
+		bulletMove2 shell = Player.Prefab("shell").AddComponent<bulletMove2>();
+		shell.expRangeObj = expRange.transform; shell.particleObj = effect("shellParticle", 1).transform;
+		canonBase.AddComponent<BoxCollider>().size = new Vector3(4, 2, 3);
+		canon_control dragCanon = canonBase.AddComponent<canon_control>();
 		dragCanon.canonCB = cb.transform; dragCanon.canonBase = canonBase.transform; dragCanon.canonCyl = cyl.transform;
-		dragCanon.canonTarget = aim.transform; dragCanon.canonTarget_dis = aimMarker.transform; dragCanon.bullet = shell.transform;
+		dragCanon.canonTarget = child("canon_aim", canonBase).transform; dragCanon.canonTarget_dis = aimMarker.transform; dragCanon.bullet = shell.transform;
 
 		// Drops and what they leave behind; itemImage changes these same prefabs.
 		GameObject msg = Player.Prefab("getMsg");

@@ -24,23 +24,16 @@ public class stageTests {
 	}
 	static void shoot (enemyMove m) { play.tap(4, -20); land(m); }
 	static void put (enemyMove m, float x, float z) { m.transform.position = new Vector3(x, -0.5f, z); Player.Frames(2); }
-	// Makes bulletMove2 the drag cannon's bullet.
-	static void shell2 () {
-		canon_control c = play.get<canon_control>("canon_collider");
-		bulletMove2 b = Player.Prefab("shell2").AddComponent<bulletMove2>();
-		b.expRangeObj = c.bullet.GetComponent<bulletMove>().expRangeObj.transform;
-		b.particleObj = Player.Prefab("spark").transform;
-		c.bullet = b.transform;
+	// Runs the drag cannon's shell to the ground: where it lands, its blast and particle stand.
+	static Vector3 blast () {
+		Assert.NotNull(play.find("shell(Clone)"));
+		while (play.find("shell(Clone)") != null) Player.Frames(1);
+		Vector3 p = play.find("shellParticle(Clone)").transform.position;
+		Assert.Contains(p, GameObject.FindGameObjectsWithTag("Finish").Select(g => g.transform.position));
+		Player.Seconds(1.1f);
+		return p;
 	}
-	static void drag (float x, float z) { Player.Press(0, 1); Player.Move(x, z); Player.Move(x, z); Player.Release(x, z); }
-	// The blast of the bulletMove2 shot that a drag to depth d fires, where it lands.
-	static Vector3 arc (float d) {
-		drag(0, d);
-		Assert.NotNull(play.find("shell2(Clone)"));
-		while (play.find("shell2(Clone)") != null) Player.Frames(1);
-		Assert.NotNull(play.find("spark(Clone)"));
-		return GameObject.FindGameObjectsWithTag("Finish").OrderBy(g => g.transform.position.z).First().transform.position;
-	}
+	static Vector3 arc (float x, float z) { Player.Press(0, 1); Player.Move(x, z); Player.Move(x, z); Player.Release(x, z); return blast(); }
 
 	[Fact]
 	public void start_scales_life_and_enemies_spawns_and_escapes () {
@@ -73,23 +66,27 @@ public class stageTests {
 	}
 
 	[Fact]
-	public void drag_aims_the_barrel_and_release_fires () {
+	public void drag_aims_the_barrel_and_release_fires_the_shell_out_by_its_pitch () {
 		stage();
-		Player.Press(0, 1); Player.Move(0.5f, 2); Player.Move(0.5f, 2);
+		Player.Press(0, 1); Player.Move(1, 2); Player.Seconds(0.3f);
 		Assert.Equal(new Vector3(0, 0, 2), play.find("canon_CB").transform.localPosition);
 		Assert.Equal(20f, play.find("canon_Cyl").transform.eulerAngles.x, 2);
-		Vector3 aim = play.find("canon_targDisO").transform.position;
-		Assert.Equal(-2.0046f, aim.x, 3);
-		Assert.Equal(-22.912f, aim.z, 2);
-		Player.Release(0.5f, 2);
+		Vector3 aim = play.find("canon_aim").transform.position;
+		Assert.Equal(-3.994f, aim.x, 2);
+		Assert.Equal(-22.651f, aim.z, 2);
+		Player.Release(1, 2);
 		Assert.Equal(aim, play.find("aim_targDis(Clone)").transform.position);
 		Assert.Equal(new Vector3(0, 0, 0.2f), play.find("canon_CB").transform.localPosition);
-		Assert.Equal(Vector3.zero, play.find("canon_targDisO").transform.localPosition);
-		Player.Frames(8);
-		Assert.InRange(play.find("shell(Clone)").transform.position.y, -0.5f, 0.9f);
-		Player.Frames(6);
-		Assert.Null(play.find("shell(Clone)"));
-		Assert.Contains(new Vector3(0, -0.6f, 0), GameObject.FindGameObjectsWithTag("Finish").Select(g => g.transform.position));
+		Assert.Equal(Vector3.zero, play.find("canon_aim").transform.localPosition);
+		Vector3 side = blast();
+		Assert.Equal(-3.09f, side.x, 1);
+		Assert.Equal(-17.53f, side.z, 1);
+		Vector3 far = arc(0, 2), mid = arc(0, 1), near = arc(0, 0.2f);
+		Assert.True(far.y < -0.2f && mid.y < -0.2f && near.y < -0.2f);
+		Assert.Equal(0f, far.x, 3);
+		Assert.Equal(-17.8f, far.z, 1);
+		Assert.Equal(-7.6f, mid.z, 1);
+		Assert.Equal(-2.2f, near.z, 1);
 	}
 
 	[Fact]
@@ -230,21 +227,13 @@ public class stageTests {
 	}
 
 	[Fact]
-	public void drag_keeps_to_its_bands_and_bullet2_range_follows_pitch () {
+	public void drag_keeps_to_its_bands () {
 		stage();
-		shell2();
 		Player.Press(0, 1); Player.Move(0, 3);
-		Assert.Equal(Vector3.zero, play.find("canon_targDisO").transform.localPosition);
+		Assert.Equal(Vector3.zero, play.find("canon_aim").transform.localPosition);
 		Vector3 turn = play.find("canon_base").transform.eulerAngles;
 		Player.Move(9, 1);
 		Assert.Equal(turn, play.find("canon_base").transform.eulerAngles);
-		Player.Release(9, 1);
-		Player.Seconds(3);
-		Vector3 far = arc(2), mid = arc(1), near = arc(0.2f);
-		Assert.True(far.y < -0.2f && mid.y < -0.2f && near.y < -0.2f);
-		Assert.Equal(-17.8f, far.z, 1);
-		Assert.Equal(-7.6f, mid.z, 1);
-		Assert.Equal(-2.2f, near.z, 1);
 	}
 
 	[Fact]
