@@ -90,14 +90,14 @@ public class easy_sprite_soldevex : MonoBehaviour {
 				renderer.sharedMaterial.SetTextureOffset ("_MainTex", offset);
 				yield return new WaitForSeconds (1.0f / framePerSecond);
 				_x += 1.0f / hor_row;
-				// This needs index above the cell count, one more than the loop reaches, so the
-				// reset and self-delete do not happen within one run.
-				if(index>ver_col*hor_row)
+				// After the last cell: back to the start, where a play-once-per-click sheet shows its
+				// first cell for the next click; a play-once sheet is not started again.
+				if(index>=ver_col*hor_row)
 				{
 					_x = 0;
 					_y = 1;
 					index = 0;
-					_setup();//-- index,col,row 초기화
+					if(_loop==4) _setup();//-- index,col,row 초기화
 					if(_selfDelete)
 					{
 						Destroy(this.gameObject);

@@ -40,6 +40,10 @@ public class titleTests {
 		mode(2);
 		Player.Seconds(2);
 		Assert.Equal("1.75 0", cell());
+		mode(2);
+		play.get<easy_sprite_soldevex>("sprite")._selfDelete = true;
+		Player.Seconds(2);
+		Assert.Null(play.find("sprite"));
 		mode(3);
 		for (int i = 0; i < 5; i++) {
 			play.find("sprite").SendMessage("nextTiling");
@@ -52,6 +56,9 @@ public class titleTests {
 		Assert.Equal("0 0.5", cell());
 		play.tap(0, 5);
 		Player.Seconds(2);
-		Assert.Equal("1.75 0", cell());
+		Assert.Equal("0 0.5", cell());
+		play.tap(0, 5);
+		Player.Seconds(0.15f);
+		Assert.Equal("0.25 0.5", cell());
 	}
 }
