@@ -22,9 +22,9 @@ public class itemImage : MonoBehaviour {
         // prefab values, so a boost never carries over between scenes.
         transform.position = new Vector3(-19f, transform.position.y, transform.position.z);
         itemLoad = 0;
-        if (itemTextureNum == 1) { renderer.material.mainTexture = magnetic; }
+        if (itemTextureNum == 1) { renderer.material.mainTexture = expand; }
         else if (itemTextureNum == 2) { renderer.material.mainTexture = speedup; }
-        else if (itemTextureNum == 3) { renderer.material.mainTexture = expand; }
+        else if (itemTextureNum == 3) { renderer.material.mainTexture = magnetic; }
         expRanDis.explosionScale = 2.5f;
         // This writes to the bullet prefab itself, so every bullet fired later gets the new speed.
         bullet.GetComponent<bulletMove3>().bulletSpeed = 15;

@@ -25,13 +25,16 @@ public class flowTests {
 		return new[] { v, w, loud };
 	}
 
-	// Expand (5.4 wide, loud) and speed-up (45, not 15) on the next shot, magnet pulls gold to
-	// the counter; after 20 s expand and magnet revert, after 25 s speed-up, and the icons hide.
+	// Each icon shows its own boost. Expand (5.4 wide, loud) and speed-up (45, not 15) on the next
+	// shot, magnet pulls gold to the counter; after 20 s expand and magnet revert, after 25 s
+	// speed-up, and the icons hide.
 	[Fact]
 	public void power_ups_boost_then_revert () {
 		play.load(2, play.stageSaves());
 		float t0 = Time.time;
 		for (int i = 1; i <= 3; i++) play.get<itemImage>("itemDef" + i).thisMov(i);
+		Assert.Same(play.get<itemImage>("itemDef1").expand, play.find("itemDef1").renderer.material.mainTexture);
+		Assert.Same(play.get<itemImage>("itemDef3").magnetic, play.find("itemDef3").renderer.material.mainTexture);
 		Assert.Equal(new float[] { 45, 5.4f, 1 }, shot());
 		Player.Seconds(3);
 		killAll();
