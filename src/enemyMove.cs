@@ -152,7 +152,7 @@ public class enemyMove : MonoBehaviour
             moveState = false;
             hitState = false;
             enemyAni.animation.wrapMode = WrapMode.Once;
-            if (attr == "ice" && effectState)
+            if (attr == "ice" && effectState && iceEffect != null)
             {
                 StartCoroutine(effectDisp());
             }
@@ -279,6 +279,7 @@ public class enemyMove : MonoBehaviour
     }
     public void allDie()
     {
+        if (fallState != 0) return;
         fallState = 1; moveState = false;
         enemyAni.animation.wrapMode = WrapMode.Once;
         StartCoroutine(_dis());
@@ -326,9 +327,10 @@ public class enemyMove : MonoBehaviour
         if(Random.Range(0, 10) > 2){Instantiate(soulObj, transform.position, Quaternion.identity);}
         timeCount.dieMonsterNum++;
         yield return new WaitForSeconds(1.2f);
-        // This runs even when no ice is active, so iceEffect may be null here.
+        // The enemy goes in this frame, which stops effectDisp, so a frozen enemy's ice goes with
+        // it; iceEffect may be null here.
         StartCoroutine(effectDisp());
-        Destroy(shadowObj); Destroy(gameObject);
+        Destroy(iceEffect); Destroy(shadowObj); Destroy(gameObject);
     }
     IEnumerator _wallDie()
     {

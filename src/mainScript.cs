@@ -50,11 +50,10 @@ public class mainScript : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Polls every 0.2 s; the game-over chain starts only once life drops below zero, not at
-	/// exactly zero.
+	/// Polls every 0.2 s; the game-over chain starts once life is down to zero or below.
 	/// </summary>
 	IEnumerator playerLifeChk(){
-		if(playerLife>=0){
+		if(playerLife>0){
 			yield return new WaitForSeconds(0.2f);
 			StartCoroutine (playerLifeChk ());
 		}else{

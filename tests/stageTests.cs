@@ -96,6 +96,7 @@ public class stageTests {
 		m.life = m.weapon = m.item = m.gold;
 		m.itemDropValue = 10;
 		shoot(m);
+		m.allDie();
 		Assert.Equal("5", play.text("Text3D_Exp"));
 		Player.Seconds(1.3f);
 		Assert.True(m.transform.position.y < -0.6f);
@@ -111,16 +112,19 @@ public class stageTests {
 		enemyMove m = foe(5);
 		put(m, 0, -11);
 		Assert.Equal("92", play.text("lifeText"));
+		m.allDie();
 		Player.Seconds(2.5f);
+		Assert.Equal(0, timeCount.dieMonsterNum);
 		Assert.True(m.transform.position.y < -1);
 		Player.Seconds(1);
 		Assert.DoesNotContain(m.gameObject, GameObject.FindGameObjectsWithTag("enemy"));
 		setupOnOff.onVibra = 0;
 		m = last();
-		m.enemyDamage = 60;
+		m.enemyDamage = 46;
 		put(m, 0, -11);
 		Assert.Equal(2, play.log.ToString().Split("vibrate(200)").Length);
 		Player.Seconds(3);
+		Assert.False(mainScript.creatState);
 		Assert.Equal(-18f, play.find("Text3D_GameOver").transform.position.z);
 		Player.Seconds(2.5f);
 		Assert.Equal("Last Exp : 0", play.text("stageText"));
@@ -210,6 +214,12 @@ public class stageTests {
 		Player.Seconds(1.5f);
 		Assert.Null(play.find("effectIce(Clone)"));
 		Assert.True(m.transform.position.z > p.z);
+		m.enemyLifeLv = 100;
+		shoot(m);
+		Assert.NotNull(play.find("effectIce(Clone)"));
+		m.allDie();
+		Player.Seconds(2.5f);
+		Assert.Null(play.find("effectIce(Clone)"));
 	}
 
 	[Fact]
