@@ -58,7 +58,7 @@ public class canon_control2 : MonoBehaviour
 
     }
 
-    void FixedUpdate()
+    void Update()
     {
         // 현재의 마우스 좌표로 터치 체크.
         if (Input.GetButtonDown("Fire1") && delayState)

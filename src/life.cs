@@ -38,6 +38,7 @@ public class life : MonoBehaviour {
             {
                 // getItem 1 shows the life texture in the pickup message; the player then regains
                 // 10 life.
+                stateMov = false;
                 mainScript.getItem = 1; Instantiate(msgObj);
                 Instantiate(lifeParticle, transform.position, transform.rotation);
                 GameObject.Find("MainCamera").GetComponent<mainScript>().lifeAdd(10);

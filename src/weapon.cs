@@ -36,6 +36,7 @@ public class weapon : MonoBehaviour {
 			transform.position = Vector3.MoveTowards(transform.position, new Vector3(canonBase.transform.position.x,canonBase.transform.position.y+10,canonBase.transform.position.z),Time.deltaTime * 80f);
 			// Pickup completes when z matches the cannon base, which MoveTowards reaches exactly.
 			if(transform.position.z == canonBase.transform.position.z){
+				stateMov = false;
 				mainScript.getItem=2;
 				Instantiate(msgObj);
 				Instantiate(weaponParticle,transform.position,transform.rotation);
