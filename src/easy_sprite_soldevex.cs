@@ -28,8 +28,8 @@ public class easy_sprite_soldevex : MonoBehaviour {
 	void _setup()
 	{
 		// Starts on the top-left cell, e.g. 4 rows gives y offset 0.75.
-		Vector2 aa = new Vector2(0,1-1.0f/ver_col);
-		renderer.sharedMaterial.SetTextureOffset ("_MainTex", aa);
+		Vector2 offset = new Vector2(0,1-1.0f/ver_col);
+		renderer.sharedMaterial.SetTextureOffset ("_MainTex", offset);
 		if(_loop==1)
 		{
 			_state = "LoopMode";

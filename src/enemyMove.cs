@@ -338,9 +338,9 @@ public class enemyMove : MonoBehaviour
         // Unparenting keeps the shadow in place while the body sinks.
         fireDamage = false;shadowObj.transform.parent = null;
         if (setupOnOff.onVibra == 1) { vibration.vibratorRun(200); }
-        GameObject ieS = (GameObject)Instantiate(impactEffectSmall,
+        GameObject impact = (GameObject)Instantiate(impactEffectSmall,
         new Vector3(transform.position.x, transform.position.y + 3, transform.position.z), Quaternion.identity);
-        ieS.renderer.material.name = Random.Range(0, 1000).ToString();
+        impact.renderer.material.name = Random.Range(0, 1000).ToString();
         yield return new WaitForSeconds(2.0f);
         fallState = 3;Destroy(shadowObj);
         yield return new WaitForSeconds(1.2f);

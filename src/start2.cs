@@ -64,10 +64,10 @@ public class start2 : MonoBehaviour {
         
         
 		//-- 접속 횟수 초기화
-		int aa = PlayerPrefs.GetInt("connect");
+		int connectCount = PlayerPrefs.GetInt("connect");
 		// Counting launches here is what makes setupOnOff treat "connect" == 0 as the first run.
-		aa++;
-		PlayerPrefs.SetInt("connect",aa);
+		connectCount++;
+		PlayerPrefs.SetInt("connect",connectCount);
 		
 		//--초기 데이터 설정
 		playerMoney = PlayerPrefs.GetInt("playerMoney");
@@ -216,24 +216,24 @@ public class start2 : MonoBehaviour {
 	//--창고 시트 위치 조정
 	void SlotCheck()
 	{
-		string aa=PlayerPrefs.GetString("slotA");
+		string slot=PlayerPrefs.GetString("slotA");
 		// int.Parse throws if "slotA" is empty or not a number, as on a fresh install with no slot
 		// saved.
-		seatStateNow = int.Parse(aa);
-		itemNumSet = int.Parse(aa);
-		if(aa=="1")
+		seatStateNow = int.Parse(slot);
+		itemNumSet = int.Parse(slot);
+		if(slot=="1")
 		{
 			slotObj = GameObject.Find("itemBuy1_Mount");			
 		}
-		else if(aa=="2")
+		else if(slot=="2")
 		{
 			slotObj = GameObject.Find("itemBuy2_Mount");
 		}
-		else if(aa=="3")
+		else if(slot=="3")
 		{
 			slotObj = GameObject.Find("itemBuy3_Mount");
 		}
-		else if(aa=="4")
+		else if(slot=="4")
 		{
 			slotObj = GameObject.Find("itemBuy4_Mount");
 		}

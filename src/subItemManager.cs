@@ -6,10 +6,10 @@ public class subItemManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Empty string means no saved sub item, so buttons stay as they are.
-		string vp = PlayerPrefs.GetString("subItem");
-		if(vp!=string.Empty){
-			if(vp.Split(","[0])[1] == "1") { }
-			else if(vp.Split(","[0])[2] == "1") { }
+		string savedSubItem = PlayerPrefs.GetString("subItem");
+		if(savedSubItem!=string.Empty){
+			if(savedSubItem.Split(","[0])[1] == "1") { }
+			else if(savedSubItem.Split(","[0])[2] == "1") { }
 			StartCoroutine(subItemSet());
 		}
 	}
