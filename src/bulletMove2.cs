@@ -13,7 +13,7 @@ public class bulletMove2 : MonoBehaviour {
       
         // The barrel pitch sets the range: above 13 it gets 20% more, below 4 it is multiplied by
         // -10, otherwise 5 is subtracted. E.g. 20 becomes 24.
-        readAngle = (GameObject.Find("canon_Cyl")).transform.eulerAngles.x; // 맨처음 45격발, 내림과 올림에따라 값이 바뀜
+        readAngle = GameObject.Find("canon_Cyl").transform.eulerAngles.x; // 맨처음 45격발, 내림과 올림에따라 값이 바뀜
         print(readAngle);
         //-- 각도에 따른 탄의 최대 거리를 정함. 임의로..
         if (readAngle > 13)

@@ -21,10 +21,9 @@ public class delayDelete : MonoBehaviour {
     IEnumerator moving()
     {
         transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 80);
-        float qq = 0.1f;
         for (int i = 0; i < 15; i++)
         {
-            transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - qq);
+            transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
             yield return new WaitForSeconds(0.01f);
         }
 

@@ -250,7 +250,7 @@ public class enemyMove : MonoBehaviour
             int propWindeLv = PlayerPrefs.GetInt("propWindeLv");
             if (Random.Range(0f, 140f) < 5 + propWindeLv * 0.5f)
             {
-                GameObject newEff = (GameObject)Instantiate(windEffect, transform.position, Quaternion.identity);
+                Instantiate(windEffect, transform.position, Quaternion.identity);
             }
         }
     }
@@ -268,8 +268,7 @@ public class enemyMove : MonoBehaviour
         }
         else
         {
-            float iceVal = PlayerPrefs.GetInt("propIceLv");
-            iceVal = iceVal / 8f; iceVal = iceVal + 1f;
+            float iceVal = PlayerPrefs.GetInt("propIceLv") / 8f + 1f;
             yield return new WaitForSeconds(3f + iceVal); iceEffect.animation.Play("disp");
             yield return new WaitForSeconds(0.4f);
             enemyAni.animation.wrapMode = WrapMode.Loop; enemyAni.animation.Play("walk");

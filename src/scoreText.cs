@@ -19,7 +19,7 @@ public class scoreText : MonoBehaviour {
 	}
 	private void playerLevelUp(){
 		// Threshold for the next level, e.g. levelVal 2 at stage 10 gives 3*360+20 = 1100.
-		int flag = (int)(((levelVal+1f)*360f) + (PlayerPrefs.GetInt("Stage")*levelVal));
+		int flag = (levelVal+1)*360 + PlayerPrefs.GetInt("Stage")*levelVal;
 			// At most one level is gained per call, capped at 99.
 			if(_score>flag && playerLevel<99)
 			{

@@ -108,7 +108,7 @@ public class start2 : MonoBehaviour {
         stageTxt.text = "Stage " + stage; // 하단 스테이지
 		levelVal = PlayerPrefs.GetInt("levelVal");
 		// Example: levelVal 2 and stage 5 give (2+1)*360 + 5*2 = 1090.
-		int nextExp=(int)((levelVal+1)*360+stage*levelVal);//-- 다음 경험치 기준 수식
+		int nextExp=(levelVal+1)*360+stage*levelVal;//-- 다음 경험치 기준 수식
 			
         playerExpTxt.text = playerExp.ToString()+"\nnextExp : "+nextExp; // 하단 경험치
 		

@@ -54,9 +54,8 @@ public class subItemSummon : MonoBehaviour {
 	IEnumerator destory(){
 		if(subWallState){
 			Instantiate(particle,transform.position,Quaternion.identity);
-			float i= 0.1f;
 			while(transform.position.y>-5f){
-				transform.position = new Vector3(transform.position.x,transform.position.y-i,transform.position.z);
+				transform.position = new Vector3(transform.position.x,transform.position.y-0.1f,transform.position.z);
 				if(transform.position.y<-4f) Destroy(gameObject);
 				yield return new WaitForSeconds(0.05f);
 			}

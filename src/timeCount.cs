@@ -79,7 +79,7 @@ public class timeCount : MonoBehaviour {
 		yield return new WaitForSeconds(2f);
 		GameObject.Find("Text3D_GameOver").transform.position = new Vector3(0,5,10);
 		//exp
-		string scoretxt = ("Last Exp : "+scoreText._score.ToString());
+		string scoretxt = "Last Exp : "+scoreText._score.ToString();
 		yield return new WaitForSeconds(0.4f);
 		GameObject.Find("MainCamera").GetComponent<stageInfo>().stageData(scoretxt,3);
 		GameObject.Find("MainCamera").GetComponent<stageInfo>().fadeOut();
