@@ -41,9 +41,9 @@ public class itemImage : MonoBehaviour {
     {
         itemLoad = itemNo;
         transform.position = new Vector3(-15f, transform.position.y, transform.position.z);
-        itemLoag();
+        applyItem();
     }
-    private void itemLoag()
+    private void applyItem()
     {
         if (itemLoad == 1) { expRanDis.explosionScale = 5f; }
         else if (itemLoad == 2) { bullet.GetComponent<bulletMove3>().bulletSpeed = 45; }
